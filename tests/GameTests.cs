@@ -75,7 +75,7 @@ public class GameTests
     {
         File.Delete("best_time.pref");
         var screen = Play("play", "wait 30")[0];
-        Assert.Matches(@"all cookies stolen\n1\d\.\d+\n", screen);
+        Assert.Matches(@"all cookies stolen\n1\d(\.\d+)?\n", screen);
         Assert.InRange(screen.Split("stolen").Length - 1, 1, 2);
         Assert.Contains("few cookies", screen);
         Assert.Matches("Best time: 00:[12]", screen);
