@@ -10,7 +10,7 @@ public class DamageDealer : MonoBehaviour
         ghosts = new List<GhostHealth>();
     }
 
-    void OnTriggerEnter2D(UnityEngine.Collider2D collision)
+    void OnTriggerEnter2D(Collider2D collision)
     {
         GhostHealth gh = collision.GetComponent<GhostHealth>();
         // The Contains check keeps a ghost from being listed, and damaged, twice per frame.
@@ -20,7 +20,7 @@ public class DamageDealer : MonoBehaviour
         }
     }
 
-    void OnTriggerExit2D(UnityEngine.Collider2D collision)
+    void OnTriggerExit2D(Collider2D collision)
     {
         GhostHealth gh = collision.GetComponent<GhostHealth>();
         if (gh != null && ghosts.Contains(gh))
